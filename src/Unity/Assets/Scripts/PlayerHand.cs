@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class PlayerHand : MonoBehaviour
+{
+    private static bool move;
+    public int RPS;
+    public int UpDown;
+    public Material[] materials;
+
+    void Start () {
+        DeActivate();
+    }
+
+    public void setMaterial() {
+        Debug.Log("playerChoice: " + RPS);
+        GetComponent<Renderer>().material = materials[RPS - 1];
+    }
+
+    void FixedUpdate() {
+        if (move == true) {
+            Debug.Log("you Hand is moving");
+            switch (UpDown) {
+          //the awkward pose that moves DOWN || RIGHT && BACK || LEFT && FORWARD
+                case 0:
+                    this.gameObject.transform.Translate(Vector3.right * Time.fixedDeltaTime * MainManager.animationSpeed * 15f);
+                    this.gameObject.transform.Translate(Vector3.back * Time.fixedDeltaTime * MainManager.animationSpeed * 15f);
+                    this.gameObject.transform.Rotate(Vector3.down, 90f * Time.fixedDeltaTime * MainManager.animationSpeed);
+                    break;
+          //the natural pose that moves UP || LEFT && FORWARD || RIGHT && BACK
+                case 1:
+                    this.gameObject.transform.Translate(Vector3.left * Time.fixedDeltaTime * MainManager.animationSpeed * 15f);
+                    this.gameObject.transform.Translate(Vector3.forward * Time.fixedDeltaTime * MainManager.animationSpeed * 15f);
+                    this.gameObject.transform.Rotate(Vector3.up, 90f * Time.fixedDeltaTime * MainManager.animationSpeed);
+                    break;
+            }
+        }
+    }
+    public void Activate() {
+        move = true;
+    }
+
+    public void DeActivate() {
+        move = false;
+    }
+}
