@@ -42,8 +42,7 @@ public class ComputerHand : MonoBehaviour {
     }
 
     public void setCpuChoice() {
-        float cpuChoice = UnityEngine.Random.Range(1, 4);
-        RPS = (int)cpuChoice;
-        Debug.Log("Random Generated : " + cpuChoice);
+        RPS = UnityEngine.Random.Range(1, 4);
+        Debug.Log("Random Generated : " + RPS);
     }
 }
